@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
+using System.Diagnostics;
 using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Environment;
 using Sce.PlayStation.Core.Graphics;
@@ -359,7 +361,7 @@ namespace Thrustr {
 		/// index is a SoundNames value cast to int and must fall inside the 49 entries, otherwise
 		/// the array access throws.
 		/// </summary>
-		public void Play(int index, float volume, bool bLoop)
+		public void Play(int index, float volume, bool bLoop = false)
 		{
 			soundPlayer[index].Play();
 			// Final volume is the caller's volume scaled by FXVol out of 10: volume 0.5 with FXVol
@@ -379,4 +381,295 @@ namespace Thrustr {
 	
 
 	
+
+	/// <summary>
+	/// Starts the game and runs it a frame at a time: the splash screens, the start screen, the
+	/// levels and the credits.
+	/// </summary>
+	public class AppMain
+	{
+		public static GraphicsContext context;
+		public static Scene scene;
+		public static Camera2D nCamera;
+		public static NewFont Font;
+		public static SoundSystem soundPlayer;
+		public static EventManager EM;
+		public static Control PadControl;
+		public static Stats TheStats;
+		public static Level level;
+		public static Player thePlayer;
+		public static FireNode fire_node;
+		public static Objects PauseButton;
+		public static Objects Vign;
+		public static Objects ButtonLeftOff, ButtonLeftOn, ButtonRightOff, ButtonRightOn;
+		public static PauseMenu ThePauseMenu;
+		public static Vignette TheVignette;
+		public static Splash TheSplash;
+		public static Stopwatch stopwatch;
+
+		public static List<DObjects> ManagedBlocks = new List<DObjects>();
+		public static List<SimpleListOfRanges> Ranges = new List<SimpleListOfRanges>();
+		public static DObjects theMissile;
+
+		// World position of the screen's bottom left corner, and the screen's size.
+		public static Vector2 screenOriginWorld;
+		public static float screenWidth = Defs.SCREEN_WIDTH;
+		public static float screenHeight = Defs.SCREEN_HEIGHT;
+
+		public static int FirstMenu;
+		public static bool Playing;
+		public static int LevelNumber;
+		public static int Lives;
+		public static bool Launching;
+		public static bool CountDown;
+		public static bool PauseStatus;
+		public static bool Fade;
+		public static bool InGame;
+		public static bool ResetLevel;
+		public static bool WormHoleActive;
+		public static bool keysCollected;
+		public static bool bAlreadySaved;
+		public static bool ClearPlayer;
+		public static bool SignalBreak;
+		public static bool SignalBreaking;
+		public static bool TutDone;
+
+		// Seconds of play; the events run once each time it goes up.
+		public static int SecondsCountUp;
+		public static int SecondCountDown;
+		public static int StateOfPanic;
+		public static int TimeInThisPanicMode;
+		public static int scoredelay;
+		public static int shaketime;
+
+		public static bool missileKillFlag;
+		public static bool missileExploding;
+		public static float missileBlastTime = 1.5f;
+		public static float missileExplodeStartTime;
+
+		static int Frames;
+		static int Input;
+
+		public static void Main(string[] args)
+		{
+			Initialize();
+			while (true)
+			{
+				SystemEvents.CheckEvents();
+				Update();
+				Render();
+			}
+		}
+
+		public static void Initialize()
+		{
+			context = new GraphicsContext();
+			Director.Initialize(context);
+			scene = new Scene();
+			nCamera = scene.Camera2D;
+			nCamera.SetViewFromViewport();
+			Director.Instance.RunWithScene(scene);
+			stopwatch = new Stopwatch();
+			stopwatch.Start();
+
+			switch (SystemParameters.Language)
+			{
+				case "fr": UIStringTable.UILanguage = UILanguage.French; break;
+				case "de": UIStringTable.UILanguage = UILanguage.German; break;
+				case "it": UIStringTable.UILanguage = UILanguage.Italian; break;
+				case "es": UIStringTable.UILanguage = UILanguage.Spanish; break;
+				default: UIStringTable.UILanguage = UILanguage.English; break;
+			}
+
+			Font = new NewFont();
+			soundPlayer = new SoundSystem();
+			EM = new EventManager();
+			PadControl = new Control();
+			TheStats = new Stats();
+			level = new Level();
+			TheStats.Load();
+
+			thePlayer = new Player(ref scene);
+			fire_node = new FireNode();
+			PauseButton = new Objects(ref scene, "/Application/Data/HudAssets/button_pause.png", false);
+			Vign = new Objects(ref scene, "/Application/Data/HudAssets/background_vignette_854x480.png", false);
+			Vign.sprite.Color = new Vector4(0, 0, 0, 0);
+			Vign.AlphaValue = 0;
+			ButtonLeftOff = new Objects(ref scene, "/Application/Data/button_launch_off.png", false);
+			ButtonLeftOn = new Objects(ref scene, "/Application/Data/button_launch_on.png", false);
+			ButtonRightOff = new Objects(ref scene, "/Application/Data/button_launch_off.png", false);
+			ButtonRightOn = new Objects(ref scene, "/Application/Data/button_launch_on.png", false);
+			ThePauseMenu = new PauseMenu();
+			TheVignette = new Vignette();
+
+			TheSplash = new Splash();
+			FirstMenu = (int)Defs.MenuSets.MENU_SPLASH;
+		}
+
+		public static void Update()
+		{
+			Input = PadControl.GetInput();
+
+			if (Playing)
+				UpdateLevel();
+			else if (FirstMenu == (int)Defs.MenuSets.MENU_SPLASH)
+			{
+				if (!TheSplash.Update())
+					MenuManager.StartScreen();
+			}
+			else if (FirstMenu == (int)Defs.MenuSets.MENU_CREDITS)
+			{
+				if (!MenuManager.UpdateCredits())
+					MenuManager.StartScreen();
+			}
+			else
+				MenuManager.UpdateStartScreen();
+
+			Font.Update();
+			Director.Instance.Update();
+		}
+
+		static void UpdateLevel()
+		{
+			thePlayer.Update(Input);
+
+			// The camera follows the ship, shaking while shaketime or a missile's blast lasts.
+			nCamera.Center = thePlayer.position;
+			if (missileExploding && stopwatch.ElapsedMilliseconds / 1000.0f - missileExplodeStartTime > missileBlastTime)
+				missileExploding = false;
+			if (shaketime > 0 || missileExploding)
+			{
+				if (shaketime > 0)
+					shaketime--;
+				nCamera.Center += new Vector2(Defs.RANDOM_RANGE(8.0f) - 4.0f, Defs.RANDOM_RANGE(8.0f) - 4.0f);
+			}
+			screenOriginWorld = nCamera.Center - new Vector2(screenWidth / 2, screenHeight / 2);
+			PlaceHud();
+
+			Level.DM.Update();
+			foreach (DObjects Block in ManagedBlocks.ToArray())
+			{
+				Block.Update(PauseStatus);
+				// A block that asks to drop its pixel buffer loses it once its pixels are uploaded.
+				if (Block.RemoveBuffers && !Block.NeedUpdate && Block.MyBuffer != null && Block.MyBuffer.ManagedVbuffer != null)
+					Level.DM.RemoveBufferOnly(Block.MyBuffer.ID);
+			}
+			level.Update();
+
+			if (!PauseStatus && ++Frames % 60 == 0)
+			{
+				SecondsCountUp++;
+				EM.Update();
+			}
+
+			ThePauseMenu.Update();
+			if (!Launching && !PauseStatus && !thePlayer.dead)
+				Stats.GameTimeAlive += 1.0f / 60.0f;
+			if (scoredelay > 0)
+				scoredelay--;
+
+			// A life goes once the ship has been dead a while.
+			if (thePlayer.dead && !PauseStatus && --thePlayer.DeadTimer <= 0)
+			{
+				Lives--;
+				if (Lives <= 0)
+				{
+					MenuManager.StartScreen();
+					soundPlayer.Play((int)SoundSystem.SoundNames.MENU_Game_Over, 1.0f);
+					Font.PrintCentre(nCamera.Center.X, nCamera.Center.Y + 200, UIStringTable.Get(UIStringID.ID_menu_gameOver), 1, 2, true, 180);
+				}
+				else
+				{
+					if (ResetLevel)
+					{
+						LevelNumber++;
+						ResetLevel = false;
+					}
+					if (LevelNumber > 39)
+						MenuManager.StartCredits();
+					else
+						StartLevel(LevelNumber);
+				}
+			}
+		}
+
+		// The pause button at the top left; the launch buttons at the bottom corners while
+		// launching, lit while held.
+		static void PlaceHud()
+		{
+			if (!PauseStatus)
+			{
+				PauseButton.position = nCamera.Center + new Vector2(-Defs.SCREEN_WIDTH / 2 + 48, Defs.SCREEN_HEIGHT / 2 - 48);
+				PauseButton.Update();
+			}
+			Vector2 Left = nCamera.Center + new Vector2(-Defs.SCREEN_WIDTH / 2 + 96, -Defs.SCREEN_HEIGHT / 2 + 96);
+			PlaceLaunchButton(ButtonLeftOff, ButtonLeftOn, Left, (Input & Control.LButton) != 0);
+			PlaceLaunchButton(ButtonRightOff, ButtonRightOn, Left + new Vector2(Defs.SCREEN_WIDTH - 192, 0), (Input & Control.RButton) != 0);
+		}
+
+		static void PlaceLaunchButton(Objects Off, Objects On, Vector2 Position, bool Held)
+		{
+			Off.position = Position;
+			On.position = Position;
+			Off.Update();
+			On.Update();
+			Off.sprite.Visible = Launching && !Held;
+			On.sprite.Visible = Launching && Held;
+		}
+
+		// Empties the scene and every list of the last level or menu.
+		public static void ClearScene()
+		{
+			Font.CleanAll();
+			scene.RemoveAllChildren(true);
+			ManagedBlocks.Clear();
+			Ranges.Clear();
+			EM.EventList.Clear();
+			Level.DM.ClearALL();
+			theMissile = null;
+		}
+
+		public static void StartLevel(int Number)
+		{
+			ClearScene();
+			Playing = true;
+			LevelNumber = Number;
+			Launching = true;
+			CountDown = false;
+			keysCollected = false;
+			bAlreadySaved = false;
+			missileKillFlag = false;
+			SecondsCountUp = 0;
+			StateOfPanic = 0;
+			Event.ComboAllowed = 0;
+			Stats.Score = 0;
+			Stats.GameTimeAlive = 0;
+
+			level.Load(Number);
+			thePlayer.Restart();
+			scene.AddChild(thePlayer.sprite);
+			scene.AddChild(fire_node);
+			scene.AddChild(PauseButton.sprite);
+			scene.AddChild(ButtonLeftOff.sprite);
+			scene.AddChild(ButtonLeftOn.sprite);
+			scene.AddChild(ButtonRightOff.sprite);
+			scene.AddChild(ButtonRightOn.sprite);
+
+			soundPlayer.PlayMusic(Number);
+			new SoundEvents(5);
+		}
+
+		public static void Render()
+		{
+			context.Clear();
+			Director.Instance.Render();
+			if (InGame)
+			{
+				Vector4 ClearColor = new Vector4(0, 0, 0, 1);
+				TheVignette.Render(Director.Instance.GL, ref ClearColor);
+			}
+			context.SwapBuffers();
+			Director.Instance.PostSwap();
+		}
+	}
 }

@@ -8,6 +8,7 @@ using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 using Sce.PlayStation.HighLevel.UI;
 using System.Runtime.InteropServices;
+using Math = System.Math;
 
 namespace Thrustr
 {
@@ -279,7 +280,7 @@ namespace Thrustr
 
 
 		// Update Me
-		public void Update(bool Pause)
+		public override void Update(bool Pause = false)
 		{
 			// 00000 Code to handle travelling Wormholes
 			// @FLAT Section (No Destructions _ Move Allowed)

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Sce.PlayStation.Core.Imaging;
 using Sce.PlayStation.Core;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
+using Math = System.Math;
 
 
 

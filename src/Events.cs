@@ -5,6 +5,7 @@ using Sce.PlayStation.Core.Environment;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
+using Math = System.Math;
 
 namespace Thrustr
 { //EVENT_FIRE_MISSILE

@@ -87,7 +87,7 @@ namespace Thrustr
                         AppMain.PauseStatus = true;
                         if(AppMain.thePlayer.bEngineSoundIsPlaying)
                         {
-                            AppMain.soundPlayer.Stop((int)SoundSystem.SoundNames.SHIP_Engine_Idle);
+                            AppMain.soundPlayer.Stop((int)SoundSystem.SoundNames.SHIP_Thrusters_Loop_Subtle);
                             AppMain.thePlayer.bEngineSoundIsPlaying = false;
                         }
                         AppMain.fire_node.mParticleSystem.HoldThem = true;

@@ -3,6 +3,7 @@ using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 using Sce.PlayStation.Core;
+using Math = System.Math;
 
 namespace Thrustr
 {

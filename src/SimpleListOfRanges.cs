@@ -1,0 +1,7 @@
+namespace Thrustr
+{
+	public class SimpleListOfRanges
+	{
+		public DObjects WhichObject;
+	}
+}
