@@ -386,8 +386,8 @@ namespace Thrustr
 					}
 							
 					
-					// If somehow I should be dead
-					if (pixelsKilled >= (pixelCount * 85)/100
+					// If somehow I should be dead; only a block that can be burnt dies of burning
+					if ((Deformable && pixelsKilled >= (pixelCount * 85)/100)
 					||
 					(AppMain.WormHoleActive== true && NoBuffersNeeded == false))
 					{

@@ -97,7 +97,7 @@ namespace Thrustr
 				WormHole.NoBuffersNeeded = true;
 			}
 
-			if (WormHole != null && !AppMain.WormHoleActive && AppMain.thePlayer.position.Distance(WormHole.position) < 48)
+			if (WormHole != null && !AppMain.WormHoleActive && !AppMain.thePlayer.dead && AppMain.thePlayer.position.Distance(WormHole.position) < 48)
 			{
 				AppMain.WormHoleActive = true;
 				AppMain.PauseStatus = true;
