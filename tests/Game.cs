@@ -20,11 +20,14 @@ namespace Thrustr.Tests
 		static Dictionary<FieldInfo, object> Fresh;
 		public const string LaunchButtons = "-0.4,0.32 0.4,0.32";
 
-		// A new save folder unless the last one is kept.
+		public static string Documents = Path.Combine(Path.GetTempPath(), "thrustr-tests-" + Environment.ProcessId);
+
+		// An empty save folder unless the last save is kept.
 		public static void Start(bool keepSave = false)
 		{
-			if (!keepSave)
-				Environment.SetEnvironmentVariable("PSM_DOCUMENTS", Directory.CreateTempSubdirectory("thrustr").FullName);
+			Environment.SetEnvironmentVariable("PSM_DOCUMENTS", Documents);
+			if (!keepSave && Directory.Exists(Documents))
+				Directory.Delete(Documents, true);
 			if (Fresh == null)
 			{
 				Fresh = new Dictionary<FieldInfo, object>();

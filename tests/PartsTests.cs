@@ -164,7 +164,9 @@ namespace Thrustr.Tests
 		[Fact]
 		public void FileHandlerReadsA32BitIntegerFile()
 		{
-			string file = Path.Combine(Directory.CreateTempSubdirectory("thrustr").FullName, "data.bin");
+			Directory.CreateDirectory(Game.Documents);
+			string file = Path.Combine(Game.Documents, "data.bin");
+			File.Delete(file);
 			Assert.False(FileHandler.Init(file));
 			File.WriteAllBytes(file, new byte[] { 7, 0, 0, 0, 0xff, 0xff, 0xff, 0xff, 9 });
 			Assert.True(FileHandler.Init(file));
