@@ -9,15 +9,14 @@ namespace Sce.PlayStation.Core.Audio
 	public enum SoundStatus { Stopped, Playing }
 	public enum BgmStatus { Stopped, Playing }
 
-	public class Sound : IDisposable
+	public class Sound
 	{
 		public string FileName;
 		public Sound(string filename) { File.ReadAllBytes(Storage.Map(filename)); FileName = filename; }
 		public SoundPlayer CreatePlayer() { return new SoundPlayer(FileName); }
-		public void Dispose() { }
 	}
 
-	public class SoundPlayer : IDisposable
+	public class SoundPlayer
 	{
 		string FileName;
 		public float Volume = 1.0f;
@@ -27,7 +26,6 @@ namespace Sce.PlayStation.Core.Audio
 		public SoundPlayer(string filename) { FileName = filename; }
 		public void Play() { Status = SoundStatus.Playing; Console.WriteLine("play " + FileName); }
 		public void Stop() { Status = SoundStatus.Stopped; }
-		public void Dispose() { Stop(); }
 	}
 
 	public class Bgm : IDisposable

@@ -9,16 +9,15 @@ using Sce.PlayStation.Core.Imaging;
 namespace Sce.PlayStation.Core.Graphics
 {
 	public enum PixelFormat { Rgba }
-	public enum TextureFilterMode { Nearest, Linear }
-	public enum EnableMode { Blend, DepthTest, CullFace }
-	public enum DrawMode { Triangles, TriangleStrip }
-	public enum VertexFormat { Float2, Float3, Float4 }
+	public enum TextureFilterMode { Nearest }
+	public enum EnableMode { Blend }
+	public enum DrawMode { TriangleStrip }
+	public enum VertexFormat { Float2 }
 
 	public class PixelBuffer : IDisposable
 	{
 		public int Width, Height;
-		public bool IsDisposed;
-		public virtual void Dispose() { IsDisposed = true; }
+		public void Dispose() { }
 	}
 
 	public class Texture2D : PixelBuffer
@@ -45,7 +44,7 @@ namespace Sce.PlayStation.Core.Graphics
 		public void SetFilter(TextureFilterMode mode) { }
 	}
 
-	public class ShaderProgram : IDisposable
+	public class ShaderProgram
 	{
 		Dictionary<int, Vector4> Uniforms = new Dictionary<int, Vector4>();
 
@@ -55,17 +54,15 @@ namespace Sce.PlayStation.Core.Graphics
 		public void SetAttributeBinding(int index, string name) { }
 		public void SetUniformValue(int index, ref Vector4 value) { Uniforms[index] = value; }
 		public void GetUniformValue(int index, out Vector4 value) { value = Uniforms[index]; }
-		public void Dispose() { }
 	}
 
-	public class VertexBuffer : IDisposable
+	public class VertexBuffer
 	{
 		public VertexBuffer(int vertexCount, params VertexFormat[] formats) { }
 		public void SetVertices(float[] vertices) { }
-		public void Dispose() { }
 	}
 
-	public class GraphicsContext : IDisposable
+	public class GraphicsContext
 	{
 		HashSet<EnableMode> Enabled = new HashSet<EnableMode> { EnableMode.Blend };
 		ShaderProgram Shader;
@@ -80,6 +77,5 @@ namespace Sce.PlayStation.Core.Graphics
 		public ShaderProgram GetShaderProgram() { return Shader; }
 		public void SetVertexBuffer(int index, VertexBuffer buffer) { }
 		public void DrawArrays(DrawMode mode, int first, int count) { }
-		public void Dispose() { }
 	}
 }
