@@ -23,7 +23,6 @@ namespace Thrustr
 
 		public Level()
 		{
-			LevelsUnlocked = new bool[40];
 			LevelsUnlocked[0] = true;
 			Key = new Objects(ref AppMain.scene, "/Application/Data/Assets/key.png", false);
 			PowerUp = new Objects(ref AppMain.scene, "/Application/Data/Assets/powerup.png", false);

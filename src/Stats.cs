@@ -26,13 +26,6 @@ namespace Thrustr
 
 		public Stats()
 		{
-			Score = 0;
-			GameTimeAlive = 0;
-			PowerUpsCollected = 0;
-			Keys_collected = 0;
-			ObjectsDestroyed = 0;
-			RewardsGained = new bool[17];
-			LevelStoreData = new LevelStore[40];
 			// Negative marks a level that was never played.
 			for (int i = 0; i < 40; i++)
 				LevelHiScores[i] = -1;
