@@ -640,6 +640,7 @@ namespace Thrustr {
 			bAlreadySaved = false;
 			missileKillFlag = false;
 			SecondsCountUp = 0;
+			Frames = 0;
 			StateOfPanic = 0;
 			Event.ComboAllowed = 0;
 			Stats.Score = 0;

@@ -6,7 +6,7 @@ using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 namespace Thrustr
 {
 	/// <summary>
-	/// The ship's exhaust. While mParticleSystem.HoldThem is set the flame is held and burns nothing.
+	/// The ship's exhaust. While mParticleSystem.HoldThem is set the flame is held and burns nothing; a dead ship's flame is held too.
 	/// </summary>
 	public class FireNode : Particles
 	{
@@ -30,7 +30,7 @@ namespace Thrustr
 		{
 			Position = Flame;
 			ParticleSystem.Emit.Velocity = Heading * -400.0f;
-			ParticleSystem.Emit.WaitTime = mParticleSystem.HoldThem ? 1000.0f : 0.005f;
+			ParticleSystem.Emit.WaitTime = mParticleSystem.HoldThem || AppMain.thePlayer.dead ? 1000.0f : 0.005f;
 			ParticleSystem.Emit.Transform = GetWorldTransform();
 		}
 	}

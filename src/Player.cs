@@ -40,11 +40,15 @@ namespace Thrustr
 
 		public void Update(int Input)
 		{
+			Vector2 Heading = Vector2.Rotation(Defs.DEGREES_TO_RADIANS(rotation.Y));
+			sprite.Visible = !Invisible && !dead;
 			if (AppMain.PauseStatus || dead)
+			{
+				AppMain.fire_node.Update(AppMain.fire_node.Position, Heading);
 				return;
+			}
 
 			SinAngle += 0.1f;
-			Vector2 Heading = Vector2.Rotation(Defs.DEGREES_TO_RADIANS(rotation.Y));
 
 			if (AppMain.Launching)
 			{

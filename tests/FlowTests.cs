@@ -80,11 +80,16 @@ namespace Thrustr.Tests
 		{
 			Game.Play(3);
 			Game.Launch();
+			Game.Frames(30);
 			AppMain.thePlayer.Die();
 			Game.Frames(120);
 			Assert.Equal(2, AppMain.Lives);
 			Assert.Equal(3, AppMain.LevelNumber);
 			Assert.True(AppMain.Launching);
+			Game.Frames(59);
+			Assert.Equal(0, AppMain.SecondsCountUp);
+			Game.Frames(1);
+			Assert.Equal(1, AppMain.SecondsCountUp);
 
 			AppMain.Lives = 1;
 			AppMain.thePlayer.Die();
