@@ -11,7 +11,7 @@ namespace Sce.PlayStation.Core.Audio
 
 	public class Sound
 	{
-		public string FileName;
+		string FileName;
 		public Sound(string filename) { File.ReadAllBytes(Storage.Map(filename)); FileName = filename; }
 		public SoundPlayer CreatePlayer() { return new SoundPlayer(FileName); }
 	}
@@ -30,7 +30,7 @@ namespace Sce.PlayStation.Core.Audio
 
 	public class Bgm : IDisposable
 	{
-		public string FileName;
+		string FileName;
 		public Bgm(string filename) { File.ReadAllBytes(Storage.Map(filename)); FileName = filename; }
 		public BgmPlayer CreatePlayer() { return new BgmPlayer(FileName); }
 		public void Dispose() { }

@@ -71,7 +71,7 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D.Base
 	{
 		public float FovY = FMath.Radians(45.0f);
 		public float Aspect = 1.0f;
-		public float Near = 0.1f, Far = 1000.0f;
+		float Near = 0.1f, Far = 1000.0f;
 
 		public Matrix4 Matrix
 		{
@@ -122,8 +122,7 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D.Base
 
 	public class DrawHelpers
 	{
-		public GraphicsContextAlpha GL;
-		public DrawHelpers(GraphicsContextAlpha gl) { GL = gl; }
+		public DrawHelpers(GraphicsContextAlpha gl) { }
 	}
 
 	public class TextureInfo : IDisposable

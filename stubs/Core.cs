@@ -54,7 +54,7 @@ namespace Sce.PlayStation.Core
 		public Vector3 Normalize() { float l = Length(); return l == 0 ? this : (1 / l) * this; }
 	}
 
-	// X Y Z W and R G B A name the same four fields.
+	// A colour keeps red, green, blue and alpha in X Y Z W; A names W.
 	[StructLayout(LayoutKind.Explicit)]
 	public struct Vector4
 	{
@@ -62,9 +62,6 @@ namespace Sce.PlayStation.Core
 		[FieldOffset(4)] public float Y;
 		[FieldOffset(8)] public float Z;
 		[FieldOffset(12)] public float W;
-		[FieldOffset(0)] public float R;
-		[FieldOffset(4)] public float G;
-		[FieldOffset(8)] public float B;
 		[FieldOffset(12)] public float A;
 
 		public Vector4(float x, float y, float z, float w) : this() { X = x; Y = y; Z = z; W = w; }

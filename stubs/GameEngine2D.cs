@@ -52,7 +52,7 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 				if (child.Parent == this) child.Tick(dt);
 		}
 
-		public Vector2 WorldPosition
+		protected Vector2 WorldPosition
 		{
 			get { return Parent == null ? Position : Parent.WorldPosition + Position; }
 		}
@@ -106,22 +106,17 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 
 	public class SpriteTile : SpriteBase
 	{
-		public Vector2i TileIndex2D;
-		public SpriteTile(TextureInfo texture_info, Vector2i index) { TextureInfo = texture_info; TileIndex2D = index; }
+		public SpriteTile(TextureInfo texture_info, Vector2i index) { TextureInfo = texture_info; }
 	}
 
 	public class SpriteList : Node
 	{
-		public TextureInfo TextureInfo;
 		public Vector4 Color = Colors.White;
-		public SpriteList(TextureInfo texture_info) { TextureInfo = texture_info; }
+		public SpriteList(TextureInfo texture_info) { }
 	}
 
 	public interface ICamera
 	{
-		void SetAspectFromViewport();
-		void SetViewFromViewport();
-		Matrix4 GetTransform();
 		void Push();
 		void Pop();
 	}
@@ -143,8 +138,6 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 			HalfSize = (viewport.Max - viewport.Min) / 2;
 			Center = viewport.Min + HalfSize;
 		}
-
-		public void SetAspectFromViewport() { HalfSize.X = HalfSize.Y * GL.GetViewportf().Aspect; }
 
 		public Vector2 Y() { return new Vector2(0, HalfSize.Y); }
 
