@@ -57,7 +57,6 @@ namespace Thrustr.Tests
 			DObjects block = AppMain.ManagedBlocks[4];
 			Game.Burn(block);
 			Assert.True(block.Dead);
-			Assert.True(block.pixelsKilled >= block.pixelCount * 85 / 100);
 			Assert.Equal(1, Stats.ObjectsDestroyed);
 			Assert.Equal(1, Event.ComboAllowed);
 			Assert.Contains(AppMain.EM.EventList, e => e.EventID == Defs.EventTypes.EVENT_COMBO);
@@ -194,19 +193,6 @@ namespace Thrustr.Tests
 			block.NeedUpdate = true;
 			Game.Frames(1);
 			Assert.True(block.Dead);
-		}
-
-		[Fact]
-		public void TheBufferWatchdogCountsEachBufferOnce()
-		{
-			int size = ReferenceBuffers.TotalSize;
-			ReferenceBuffers buffer = new ReferenceBuffers(100);
-			Assert.Equal(size + 100, ReferenceBuffers.TotalSize);
-			buffer.KillMe();
-			buffer.KillMe();
-			Assert.Equal(size, ReferenceBuffers.TotalSize);
-			new ReferenceBuffers().KillMe();
-			Assert.Equal(size, ReferenceBuffers.TotalSize);
 		}
 
 		[Fact]

@@ -36,9 +36,9 @@ namespace Thrustr.Tests
 			Game.Launch();
 			DObjects monster = AppMain.ManagedBlocks.Single(b => b.AmIAMonster);
 			AppMain.thePlayer.position = monster.position + new Vector2(0, -250);
-			float distance = monster.position.Distance(AppMain.thePlayer.position + new Vector2(0, -3));
+			Vector2 before = monster.position;
 			Game.Frames(1);
-			Assert.True(monster.position.Distance(AppMain.thePlayer.position) < distance);
+			Assert.True(monster.position.Distance(AppMain.thePlayer.position) < before.Distance(AppMain.thePlayer.position));
 			Assert.Equal(1, AppMain.StateOfPanic);
 			Assert.Single(AppMain.EM.EventList, e => e.EventID == Defs.EventTypes.EVENT_FIRE_MISSILE);
 

@@ -50,6 +50,7 @@ namespace Thrustr.Tests
 			Assert.True(AppMain.InGame);
 			Assert.True(AppMain.Vign.sprite.Color.A >= 0.7f);
 			Assert.True(Game.Shows("Pause"));
+			Assert.Equal(1000.0f, AppMain.fire_node.ParticleSystem.Emit.WaitTime);
 
 			Game.Tap(Button(11).position);
 			Game.Tap(Button(14).position);
@@ -63,8 +64,9 @@ namespace Thrustr.Tests
 			Assert.Equal(0, SoundSystem.FXVol);
 			Assert.Equal(10, SoundSystem.SNDVol);
 
+			// A finger already on the pause button as the menu closes does not open it again.
 			Game.Tap(Button(16).position);
-			Game.Frames(30);
+			Game.Frames(40, "-0.4500,-0.4118");
 			Assert.Equal(PauseMenu.PauseStates.NotPausing, AppMain.ThePauseMenu.PauseState);
 			Assert.False(AppMain.PauseStatus);
 			Assert.False(AppMain.InGame);
@@ -87,6 +89,7 @@ namespace Thrustr.Tests
 			Game.Launch();
 			ScorePast(3000);
 			Game.Win();
+			Assert.False(AppMain.thePlayer.sprite.Visible);
 			Assert.Equal(1.5f, PauseMenu.DO.scale);
 			Assert.True(Game.Shows("1"));
 			Assert.True(Game.Shows(Stats.Score.ToString()));
@@ -121,10 +124,15 @@ namespace Thrustr.Tests
 			Game.Play(0);
 			Game.Launch();
 			ScorePast(1000);
+			Stats.RewardsGained[16] = true;
+			Stats.ObjectsDestroyed = 1;
+			Stats.PowerUpsCollected = 2;
+			Stats.Keys_collected = 3;
 			Game.Win();
 			int hiScore = Stats.LevelHiScores[0];
 
 			Game.Start(true);
+			Assert.Equal((true, 1, 2, 3), (Stats.RewardsGained[16], Stats.ObjectsDestroyed, Stats.PowerUpsCollected, Stats.Keys_collected));
 			Assert.Equal(hiScore, Stats.LevelHiScores[0]);
 			Assert.True(Stats.LevelStoreData[0].Ast1);
 			Assert.False(Stats.LevelStoreData[0].Ast2);
