@@ -342,6 +342,7 @@ namespace Thrustr {
 						AppMain.soundPlayer.BackPlayer = AppMain.soundPlayer.GameBacking.CreatePlayer();
 						break;
 				default:
+						GameBacking = new Bgm(@"/Application/Data/Music/MUSIC_Earth_128kbps.mp3");
 						AppMain.soundPlayer.BackPlayer = AppMain.soundPlayer.GameBacking.CreatePlayer();
 						break;
 			}

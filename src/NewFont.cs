@@ -162,9 +162,9 @@ namespace Thrustr
                 Index = c - 'A';
             }
 
-            // Codes from 192 up use Extension192Plus, which has 64 entries; anything above 255
-            // after the shift indexes past its end. Entries of 0 draw as 'A'.
-            if (c >= 192)
+            // Codes from 192 to 255 use Extension192Plus, which has 64 entries; anything above
+            // 255 after the shift matches no range. Entries of 0 draw as 'A'.
+            if ((c >= 192) && (c <= 255))
             {
                 Index = Extension192Plus[c - 192];
             }
@@ -227,7 +227,7 @@ namespace Thrustr
                         Index = c - 'A';
                     }
 
-                    if (c >= 192)
+                    if ((c >= 192) && (c <= 255))
                     {
                         Index = Extension192Plus[c - 192];
                     }
@@ -359,7 +359,7 @@ namespace Thrustr
 
                 #region extension 192+
 
-                else if (c >= 192)
+                else if ((c >= 192) && (c <= 255))
                     //if data is a special character "À.."
                 {
                     Index = Extension192Plus[c - 192];
@@ -506,11 +506,10 @@ namespace Thrustr
         //used to clean absolutely every string off the stage
         public void CleanAll()
         {
-            // One string ID is queued for every glyph it has, so Clean runs repeatedly for the
-            // same ID; only the first call finds anything to remove.
-            foreach (CharTile CT in DisplayedTiles)
+            // Every active string's ID is queued, so a string with no drawn glyphs is cleaned too.
+            foreach (StringContent SC in ActiveStrings)
             {
-                KillList.Add(CT.StringID);
+                KillList.Add(SC.ID);
             }
             foreach (int ID in KillList)
             {

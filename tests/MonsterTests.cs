@@ -154,6 +154,8 @@ namespace Thrustr.Tests
 				Assert.Equal(BgmStatus.Playing, sound.BackPlayer.Status);
 				Assert.Equal(BgmStatus.Stopped, last.Status);
 			}
+			sound.PlayMusic(40);
+			Assert.Equal(BgmStatus.Playing, sound.BackPlayer.Status);
 
 			Game.Start();
 			Level.LevelsUnlocked[0] = true;

@@ -33,6 +33,10 @@ namespace Thrustr.Tests
 			Assert.Equal(18, font.count1st("Ab"));
 			Assert.Equal(16, font.count1st(" b"));
 			Assert.Equal(77, font.countWidth("Ab 1!"));
+			// A character past the font's table draws nothing and has no width.
+			Assert.Equal(0, font.count1st("\u20ac"));
+			font.PrintCentre(0, 0, "A\u20ac", 1, 53);
+			Assert.Single(Glyphs(53));
 
 			font.PrintCentre(500, 100, "AB", 0.5f, 51);
 			Assert.Equal(500 - (37 + 6) * 0.5f / 2, Glyphs(51)[0].Position.X, 3);
