@@ -88,7 +88,7 @@ namespace Thrustr
 		{
 			if( padpresent )
 			{
-				return ( (int) GamePad.GetData(0).Buttons & Start ) == 0;
+				return ( (int) GamePad.GetData(0).Buttons & Start ) != 0;
 			}
 			else
 			{

@@ -165,7 +165,7 @@ namespace Thrustr
 			  Trigger();
 			  return true;
             } else {
-			   if(step==3)
+			   if(step==2)
 			     AppMain.fire_node.mParticleSystem.HoldThem=false;
                if(step == 1)
 				AppMain.shaketime=100;

@@ -47,11 +47,11 @@ namespace Thrustr
             if (AppMain.SecondsCountUp >= WhenDoIFire || AppMain.EM.OverRideSound)
             {
                 if(AppMain.EM.OverRideSound) WhoTalksNext = true;
+                // Resets the base time to 10 seconds from now; Trigger then adds the gap for the
+                // panic level.
+                WhenDoIFire = AppMain.SecondsCountUp + 10;
                 Trigger();
                 AppMain.EM.OverRideSound =false;
-                // Resets the base time to 10 seconds from now. Trigger has already run and added
-                // its own gap, but that gap is lost to this reassignment.
-                WhenDoIFire = AppMain.SecondsCountUp + 10;
                 return false;
             }
             return false;

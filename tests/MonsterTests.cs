@@ -124,6 +124,7 @@ namespace Thrustr.Tests
 			Assert.Single(lines);
 			Assert.True(From(SoundEvents.CosmoLevel2, lines[0]));
 			Assert.False(chatter.WhoTalksNext);
+			Assert.InRange(chatter.WhenDoIFire - AppMain.SecondsCountUp, 13, 15);
 
 			Game.Frames(60 * 6);
 			Assert.Equal(0, AppMain.StateOfPanic);
