@@ -58,7 +58,7 @@ namespace Thrustr
 			// size of data is 
 			// 1. PlayerPosition
 			// 2. PlayerHP;
-			inputData = new int[length];
+			inputData = new int[length/4];
 			// Reads length/4 little-endian values, so a 24-byte file gives 6. A trailing part
 			// under 4 bytes is not read.
 			for (int i = 0; i < (length/4); i++) {

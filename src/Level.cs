@@ -40,7 +40,7 @@ namespace Thrustr
 			Details.Clear();
 			WormHole = null;
 			KeysNeeded = 0;
-			for (int i = 0; i + 7 <= Data.Length / 4; i += 7)
+			for (int i = 0; i + 7 <= Data.Length; i += 7)
 			{
 				FileUnit FU = new FileUnit();
 				FU.Xpos = Data[i];

@@ -169,8 +169,7 @@ namespace Thrustr.Tests
 			File.WriteAllBytes(file, new byte[] { 7, 0, 0, 0, 0xff, 0xff, 0xff, 0xff, 9 });
 			Assert.True(FileHandler.Init(file));
 			Assert.True(FileHandler.Load(file));
-			Assert.Equal(new[] { 7, -1 }, FileHandler.inputData.Take(2));
-			Assert.Equal(0, FileHandler.inputData[2]);
+			Assert.Equal(new[] { 7, -1 }, FileHandler.inputData);
 		}
 	}
 }
