@@ -107,13 +107,14 @@ namespace Thrustr
 			
 			if(pfire != null)
 			{
-				if(sprite != null) 
+				if(sprite != null && sprite2 == null) 
 				{
 					sprite.RemoveChild(pfire_node,true);	
 				}
 				else if(sprite2 != null)
 				{
 					sprite2.RemoveChild(pfire_node,true);	
+					AppMain.scene.RemoveChild(sprite2,false);
 				}
 				
 				// The particle texture is shared with sprite2, so it is freed here through pfire.
@@ -681,10 +682,8 @@ namespace Thrustr
 	 							if (ggk[FF + 3] != 0)
 	            					{
 										Event Ev = new MissileBlowUp(Defs.EventTypes.EVENT_MISSILE_BLOWUP);
-										// This break leaves only the inner loop; the outer loop
-										// keeps scanning and can raise more blow-up events in the
-										// same call.
-										break;
+										// Leaves both loops, so one call raises one blow-up event.
+										return false;
 									}
 							}
 							
@@ -713,10 +712,11 @@ namespace Thrustr
 									pixelsKilled += 2;
 	
 									MyBuffer.ManagedVbuffer[FF + 3] = 0;
-									// Clears the neighbouring pixel too, because the mask loops
-									// step by 2, so each hit removes two pixels and pixelsKilled
-									// rises by 2 to match.
-									MyBuffer.ManagedVbuffer[FF + 3 + 4] = 0;
+									// Clears the neighbouring pixel on the same row too, because
+									// the mask loops step by 2, so each hit removes two pixels and
+									// pixelsKilled rises by 2 to match.
+									if(xi + 1 < TexWidth)
+										MyBuffer.ManagedVbuffer[FF + 3 + 4] = 0;
 									
 									// Combo Type goes up by 1 for every time you have just 
 									// hit the block !!!
@@ -819,8 +819,8 @@ namespace Thrustr
 		// Steer the missile towards the player
 		private void MissileAI()
 		{
-			// RangeSq is only updated by MonsterAI, so for a missile it is whatever was last
-			// stored.
+			// RangeSq is stored for every block by DeformManager.GetRange, which runs each tick
+			// before the blocks update.
 			if(RangeSq < 200*200)
 				SetPanicLevel(1);
 			
@@ -910,6 +910,7 @@ namespace Thrustr
 				// Assumes sprite is still set; the trail was attached to it in BecomeActive.
 				sprite.RemoveChild(pfire_node,true);
 				pfire.Dispose();
+				pfire.TextureInfo.Dispose();
 				pfire_node.Dispose();				
 				pfire = null;
 				pfire_node = null;
@@ -925,6 +926,7 @@ namespace Thrustr
 		{
 			// ExplodeMissile needs a live trail; pfire and pfire_node must be non-null here.
 			pfire.Dispose();
+			pfire.TextureInfo.Dispose();
 			pfire_node.Dispose();
 						
 			AppMain.scene.RemoveChild(sprite,true);

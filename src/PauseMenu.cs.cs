@@ -269,12 +269,12 @@ namespace Thrustr
                             VignetteVisible = false;
                         }
                     }
-                    // Alpha is moved toward AlphaValue in steps of 0.105, then clamped so it never
-                    // overshoots.
+                    // Alpha is moved down toward AlphaValue in steps of 0.105, then clamped so it
+                    // never overshoots.
                     if (AppMain.Vign.sprite.Color.A != AppMain.Vign.AlphaValue)
                     {
-                        AppMain.Vign.sprite.Color.A += 0.105f;
-                        if (AppMain.Vign.sprite.Color.A > AppMain.Vign.AlphaValue) AppMain.Vign.sprite.Color.A = AppMain.Vign.AlphaValue;
+                        AppMain.Vign.sprite.Color.A -= 0.105f;
+                        if (AppMain.Vign.sprite.Color.A < AppMain.Vign.AlphaValue) AppMain.Vign.sprite.Color.A = AppMain.Vign.AlphaValue;
                     }
                     AppMain.Font.CleanAll();
                     break;
